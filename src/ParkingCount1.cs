@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class ParkingCount1 : MonoBehaviour {
+
+	public GameObject Bus;
+	public GameObject MainCam;
+	public GameObject AcCam;
+	public int NumberOfPassengerAtStop;
+	public GameObject[] passengers;
+	bool check;
+	void Awake () {
+
+	
+	}
+	// Use this for initialization
+	void Start () {
+	
+
+		Bus = GameObject.FindGameObjectWithTag ("Player");
+		MainCam = GameObject.FindGameObjectWithTag ("MainCamera");
+
+		check = false;
+		NumberOfPassengerAtStop = 0;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+		// Once every passenger has reached the bus, bus physics is restored and the main camera
+		// returns. This runs every frame from then on.
+		if (NumberOfPassengerAtStop >= passengers.Length  &&  check == false ) {
+
+			Bus.GetComponent<Rigidbody>().isKinematic = false;
+			AcCam.SetActive (false);
+			MainCam.SetActive (true);
+		}
+	
+	
+	}
+
+
+}
