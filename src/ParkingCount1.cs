@@ -27,12 +27,13 @@ public class ParkingCount1 : MonoBehaviour {
 	void Update () {
 
 		// Once every passenger has reached the bus, bus physics is restored and the main camera
-		// returns. This runs every frame from then on.
+		// returns. check makes this happen once.
 		if (NumberOfPassengerAtStop >= passengers.Length  &&  check == false ) {
 
 			Bus.GetComponent<Rigidbody>().isKinematic = false;
 			AcCam.SetActive (false);
 			MainCam.SetActive (true);
+			check = true;
 		}
 	
 	
