@@ -93,7 +93,7 @@ public static class Game {
 			default:
 				return "unknown command " + w [0] + "\n";
 			}
-		} catch (Exception e) when (!(e is System.Reflection.TargetInvocationException)) {
+		} catch (Exception e) {
 			return "cannot " + line + ": " + e.Message + "\n";
 		}
 		return Changes ();
@@ -118,7 +118,7 @@ public static class Game {
 			Engine.Frame ();
 	}
 
-	static readonly HashSet<string> Defaults = new HashSet<string> { "shown", "responds", "free", "1", "text \"\"", "animation " };
+	static readonly HashSet<string> Defaults = new HashSet<string> { "shown", "responds", "free", "1", "text \"\"", "animation" };
 
 	// What changed since the last command; on a new scene, what differs from the defaults.
 	static string Changes () {
@@ -139,8 +139,8 @@ public static class Game {
 					Light l => l.enabled ? "light on, range " + l.range : "light off",
 					Button b => b.interactable ? "responds" : "does not respond",
 					Rigidbody r => r.isKinematic ? "frozen" : "free",
-					Animator a => "animation " + a.state + string.Concat (a.floats.Select (f => " " + f.Key + "=" + f.Value)),
-					Animation a => "animation " + a.clip,
+					Animator a => ("animation " + a.state).Trim () + string.Concat (a.floats.Select (f => " " + f.Key + "=" + f.Value)),
+					Animation a => ("animation " + a.clip).Trim (),
 					_ => null
 				};
 				if (v != null)

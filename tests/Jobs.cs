@@ -92,7 +92,10 @@ public class Jobs {
 		Assert.True (sprite ("Level 2") == "Empty" && sprite ("Level 3") == "Lock");
 		Run ("tap Back");
 		Assert.Equal (1, Application.loadedLevel);
-		Run ("tap Bus 1", "tap Level 2");
+		Run ("tap Bus 1");
+		Get<Button> ("Level 2").Press ();
+		Assert.True (Shown ("Loading"));
+		Run ("wait 0");
 		Assert.Equal (4, Application.loadedLevel);
 	}
 
