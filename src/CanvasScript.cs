@@ -58,10 +58,10 @@ public class CanvasScript : MonoBehaviour {
 	void Update () {
 
 		// The countdown uses scaled time, so it stops while paused. The cast truncates, so 4.7
-		// shows as 4.
+		// shows as 4. The fail dialog is opened once.
 		levelTime -= Time.deltaTime;
 		levelTimeShow = (int)levelTime;
-		if (levelTime < 0) {
+		if (levelTime < 0 && !LevelFailDia.activeSelf) {
 			DiaFailed ();
 				}
 		time.text = levelTimeShow.ToString ();

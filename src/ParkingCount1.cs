@@ -27,13 +27,13 @@ public class ParkingCount1 : MonoBehaviour {
 	void Update () {
 
 		// Once every passenger has reached the bus, bus physics is restored and the main camera
-		// returns. check makes this happen once.
+		// returns. This repeats until the bus moves off, as ParkingDetection freezes it again while it stands.
 		if (NumberOfPassengerAtStop >= passengers.Length  &&  check == false ) {
 
 			Bus.GetComponent<Rigidbody>().isKinematic = false;
 			AcCam.SetActive (false);
 			MainCam.SetActive (true);
-			check = true;
+			check = Bus.GetComponent<RCCCarControllerV2>().speed >= 0.01;
 		}
 	
 	

@@ -127,8 +127,10 @@ public class Jobs {
 		Level ();
 		Run ("wait 3");
 		Assert.Equal ("116", Text ("time"));
-		Run ("wait 117");
+		int ads = Count ("ad: AdMob interstitial");
+		Run ("wait 117", "wait 1");
 		Assert.True (Shown ("LevelFailDia") && Text ("LevelScore") == "0" && Text ("TotalScore") == "0" && Time.timeScale == 0);
+		Assert.Equal (ads + 1, Count ("ad: AdMob interstitial"));
 	}
 
 	[Fact]
@@ -231,7 +233,7 @@ public class Jobs {
 		Assert.True (bus.isKinematic && !Shown ("Main Camera") && Shown ("AcCam"));
 		Run ("drive 30", "wait 1");
 		Assert.Equal (z, Z ("Bus"));
-		Run ("wait 3");
+		Run ("drive 0", "wait 3", "drive 30", "wait 1");
 		Assert.True (!Engine.objects.Any (o => o.name.StartsWith ("Walker 1")) && Get<ParkingCount1> ("Stop 1").NumberOfPassengerAtStop == 2);
 		Assert.True (!bus.isKinematic && Shown ("Main Camera") && !Shown ("AcCam") && Z ("Bus") > z);
 		DriveTo (80);
