@@ -6,22 +6,22 @@ public class LetsWalk : MonoBehaviour {
 	public GameObject Bus;
 	
 
-	bool check;
+	bool passengersSent;
 
 	void Awake () {
 	
 		Bus = GameObject.FindGameObjectWithTag ("Player");
 	}
 	void Start () {
-		check = false;
+		passengersSent = false;
 	
 	}
 	
 	void OnTriggerStay (Collider other) {
 	
-		// Fires once, when the bus sits in the trigger at speed under 0.1. check keeps later
+		// Fires once, when the bus sits in the trigger at speed under 0.1. passengersSent keeps later
 		// frames from setting passengers walking again.
-		if (other.transform.tag == "Player" && Bus.GetComponent<RCCCarControllerV2> ().speed<0.1   &&  !check )
+		if (other.transform.tag == "Player" && Bus.GetComponent<RCCCarControllerV2> ().speed<0.1   &&  !passengersSent )
 				{
 			foreach (GameObject each  in passenger ) {
 			
@@ -29,7 +29,7 @@ public class LetsWalk : MonoBehaviour {
 			
 			}
 			
-			check = true;
+			passengersSent = true;
 		
 		}
 		

@@ -70,11 +70,11 @@ public class LevelSelection : MonoBehaviour {
 	
 	
 	
-	public void LoadLevel(int a){
+	public void LoadLevel(int level){
 		
 		Loading.SetActive (true);
 		
-		Application.LoadLevel (a);
+		Application.LoadLevel (level);
 	}
 	
 	public void BckBtn(){

@@ -5,15 +5,15 @@ public class LookATPointer : MonoBehaviour {
 
 
 	public Transform[] Parking;
-	public  Transform ENdParking;
+	public  Transform EndParking;
 
-	int check;
+	int current;
 	// Use this for initialization
 	void Start () {
-		check = 0;
+		current = 0;
 
 	
-	ENdParking = GameObject.FindGameObjectWithTag("Parking2").GetComponent<Transform>();
+	EndParking = GameObject.FindGameObjectWithTag("Parking2").GetComponent<Transform>();
 	}
 	
 	// Update is called once per frame
@@ -21,13 +21,13 @@ public class LookATPointer : MonoBehaviour {
 	
 		// Faces each Parking target in turn. After the last one it faces the Parking2-tagged end
 		// point.
-		if (check < this.Parking.Length) {
+		if (current < this.Parking.Length) {
 
-						transform.LookAt (Parking[check]);
+						transform.LookAt (Parking[current]);
 
 				} else {
 
-			transform.LookAt (ENdParking);
+			transform.LookAt (EndParking);
 
 		}
 	
@@ -42,7 +42,7 @@ public class LookATPointer : MonoBehaviour {
 	/// </summary>
 	public void NextTargetLookAt(){
 
-		check ++;
+		current ++;
 	}
 
 

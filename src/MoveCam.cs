@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class MoveCam : MonoBehaviour {
 	public Transform player;
-	public Vector3 offfSet;
+	public Vector3 offset;
 	private Vector3 mouseOrigin;
 	private bool isRotating;
 	public float turnSpeed = 4.0f;

@@ -3,12 +3,12 @@ using UnityEngine;
 public class MovePassengerOut : MonoBehaviour {
 
 	public float speed; 
-	float[] del = {3f,3.6f,4.8f};
+	float[] lifetimes = {3f,3.6f,4.8f};
 	// Use this for initialization
 	void Start () {
 	
 		// Range(0,3) excludes 3, so one of the three lifetimes is chosen.
-		Destroy (this.gameObject , del[Random.Range(0,3)]);
+		Destroy (this.gameObject , lifetimes[Random.Range(0,3)]);
 	}
 	
 	// Update is called once per frame

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class OnOffLights : MonoBehaviour {
-	bool check;
+	bool isOn;
 	// Use this for initialization
 	void Start () {
 	
@@ -11,9 +11,9 @@ public class OnOffLights : MonoBehaviour {
 	
 	void delay()
 	{
-		check = !check;
+		isOn = !isOn;
 		
-		if (check) {
+		if (isOn) {
 			GetComponent<Light>().enabled = true;
 		}
 		else

@@ -12,7 +12,7 @@ public class Parking : MonoBehaviour {
 	public bool isParked;
 	public int passengerCount;
 		
-	public GameObject temp;
+	public GameObject passengerRoot;
 
 
 
@@ -23,8 +23,8 @@ public class Parking : MonoBehaviour {
 		player = GameObject.FindWithTag ("Player");
 		
 		passengerCount = passengers.Length;
-		// All passengers must share one root object, which temp holds.
-		temp=passengers[0].root.gameObject;
+		// All passengers must share one root object, which passengerRoot holds.
+		passengerRoot=passengers[0].root.gameObject;
 	}
 	
 	// Update is called once per frame
@@ -32,7 +32,7 @@ public class Parking : MonoBehaviour {
 		
 		// With isParked set and exactly two children left under the root, one parking slot is
 		// counted. The flag is then cleared so it counts once.
-		if (isParked == true && temp.transform.childCount==2) {
+		if (isParked == true && passengerRoot.transform.childCount==2) {
 
 
 			isParked =false;
@@ -48,9 +48,9 @@ public class Parking : MonoBehaviour {
 		
 
 		
-		foreach(Transform a in passengers)
+		foreach(Transform passenger in passengers)
 		{
-			a.gameObject.GetComponent<CharactersMoving>().isMoving =true;
+			passenger.gameObject.GetComponent<CharactersMoving>().isMoving =true;
 		}
 		
 	}

@@ -7,7 +7,7 @@ public class ParkingCount1 : MonoBehaviour {
 	public GameObject AcCam;
 	public int NumberOfPassengerAtStop;
 	public GameObject[] passengers;
-	bool check;
+	bool busLeft;
 	void Awake () {
 
 	
@@ -19,7 +19,7 @@ public class ParkingCount1 : MonoBehaviour {
 		Bus = GameObject.FindGameObjectWithTag ("Player");
 		MainCam = GameObject.FindGameObjectWithTag ("MainCamera");
 
-		check = false;
+		busLeft = false;
 		NumberOfPassengerAtStop = 0;
 	}
 	
@@ -28,12 +28,12 @@ public class ParkingCount1 : MonoBehaviour {
 
 		// Once every passenger has reached the bus, bus physics is restored and the main camera
 		// returns. This repeats until the bus moves off, as ParkingDetection freezes it again while it stands.
-		if (NumberOfPassengerAtStop >= passengers.Length  &&  check == false ) {
+		if (NumberOfPassengerAtStop >= passengers.Length  &&  busLeft == false ) {
 
 			Bus.GetComponent<Rigidbody>().isKinematic = false;
 			AcCam.SetActive (false);
 			MainCam.SetActive (true);
-			check = Bus.GetComponent<RCCCarControllerV2>().speed >= 0.01;
+			busLeft = Bus.GetComponent<RCCCarControllerV2>().speed >= 0.01;
 		}
 	
 	

@@ -6,15 +6,15 @@ public class PassengerWalk : MonoBehaviour {
 	public bool isWalk;
 	public Animator anim;
 
-	GameObject[] point;
+	GameObject[] points;
 	Transform mySelf;
 	CharacterController cc;
 
-	bool check;
+	bool hasTarget;
 
 	public ParkingCount1 parkingCount;
 
-	Transform tar;
+	Transform target;
 
 	void Awake () {
 
@@ -22,7 +22,7 @@ public class PassengerWalk : MonoBehaviour {
 		cc = GetComponent <CharacterController>();
 		// Destinations are gathered once in Awake. Objects tagged p that appear later are not
 		// included.
-		point = GameObject.FindGameObjectsWithTag ("p");
+		points = GameObject.FindGameObjectsWithTag ("p");
 		anim = GetComponent <Animator>();
 	}
 	// Use this for initialization
@@ -39,12 +39,12 @@ public class PassengerWalk : MonoBehaviour {
 			anim.Play("IdleRun2");
 			
 			// The destination is chosen at random once, on the first frame of walking.
-			if (!check) {
-				tar = GetTransform ();
-				check = true;		
+			if (!hasTarget) {
+				target = RandomPoint ();
+				hasTarget = true;		
 					}
 
-			Vector3 distance =  tar.position - mySelf.position;
+			Vector3 distance =  target.position - mySelf.position;
 			transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(distance), Time.deltaTime * 5.0f);
 			distance=distance.normalized;
 			
@@ -55,12 +55,12 @@ public class PassengerWalk : MonoBehaviour {
 
 	}
 
-	Transform GetTransform()
+	Transform RandomPoint()
 	{
-		// The int Range excludes point.Length, so the index stays in bounds when points exist.
-		int rand = Random.Range (0, point.Length);
+		// The int Range excludes points.Length, so the index stays in bounds when points exist.
+		int rand = Random.Range (0, points.Length);
 
-		return point [rand].transform;
+		return points [rand].transform;
 	}
 
 	/// <summary>
