@@ -8,9 +8,6 @@ public class ChallanScript : MonoBehaviour {
 	public GameObject ChallanObj;
 	Animation anim;
 	int exp;
-	float time;
-	int ship;
-	RCCCarControllerV2 carScript;
 	public Text Exp;
 	
 	

@@ -39,25 +39,25 @@ public class CharactersMoving : MonoBehaviour {
 		if (BusNum == 1) {
 			
 			
-			t1 = GameObject.FindGameObjectWithTag("p1").GetComponent<Transform>();
+			t1 = GameObject.FindGameObjectWithTag("p1").transform;
 			target = t1;
 		}
 		else if (BusNum == 2) {
 			
 			
-			t2 = GameObject.FindGameObjectWithTag("p2").GetComponent<Transform>();
+			t2 = GameObject.FindGameObjectWithTag("p2").transform;
 			target = t2;
 		}
 		else if (BusNum == 3) {
 			
 			
-			t3 = GameObject.FindGameObjectWithTag("p3").GetComponent<Transform>();
+			t3 = GameObject.FindGameObjectWithTag("p3").transform;
 			target = t3;
 		}
 		else if (BusNum == 4) {
 			
 			
-			t4 = GameObject.FindGameObjectWithTag("p4").GetComponent<Transform>();
+			t4 = GameObject.FindGameObjectWithTag("p4").transform;
 			target = t4;
 		}
 		
@@ -76,7 +76,7 @@ public class CharactersMoving : MonoBehaviour {
 			
 			// Moves at speed units per second toward the target with no arrival check. Movement
 			// ends only on contact with the Player.
-			Vector3 distance = target.transform.position - myself.position;
+			Vector3 distance = target.position - myself.position;
 			
 			transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(distance), Time.deltaTime * 5.0f);
 			

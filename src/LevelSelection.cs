@@ -53,9 +53,9 @@ public class LevelSelection : MonoBehaviour {
 		for (int i=0; i<=unlockLevels; i++) {
 			
 			// Child index 1 of each button must carry an Image.
-			Buttons [i].gameObject.transform.GetChild (1).GetComponent<Image> ().sprite = Empty;
+			Buttons [i].transform.GetChild (1).GetComponent<Image> ().sprite = Empty;
 			Debug.Log ("Replace UI and delete text");
-			Buttons [i].gameObject.GetComponent<Button> ().interactable = true;
+			Buttons [i].GetComponent<Button> ().interactable = true;
 			
 		}
 		

@@ -13,7 +13,7 @@ public class LookATPointer : MonoBehaviour {
 		current = 0;
 
 	
-	EndParking = GameObject.FindGameObjectWithTag("Parking2").GetComponent<Transform>();
+	EndParking = GameObject.FindGameObjectWithTag("Parking2").transform;
 	}
 	
 	// Update is called once per frame

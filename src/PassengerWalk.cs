@@ -58,9 +58,7 @@ public class PassengerWalk : MonoBehaviour {
 	Transform RandomPoint()
 	{
 		// The int Range excludes points.Length, so the index stays in bounds when points exist.
-		int rand = Random.Range (0, points.Length);
-
-		return points [rand].transform;
+		return points [Random.Range (0, points.Length)].transform;
 	}
 
 	/// <summary>
