@@ -46,7 +46,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J1_MenuExitDialog () {
+	public void MenuExitDialog () {
 		Start ();
 		Assert.True (Logged ("ads initialised") && !Shown ("Exit_Dialog"));
 		Run ("tap Exit");
@@ -60,7 +60,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J2_MenuCameraSpins () {
+	public void MenuCameraSpins () {
 		Start ();
 		Vector3 before = Facing ("Camera");
 		Run ("wait 1");
@@ -69,13 +69,13 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J3_BusChoiceOpensLevelSelection () {
+	public void BusChoiceOpensLevelSelection () {
 		Start ("tap Play", "tap Bus 2");
 		Assert.True (Pref ("BusActive") == 2 && Application.loadedLevel == 2);
 	}
 
 	[Fact]
-	public void J4_LevelSelectionAdsAlternate () {
+	public void LevelSelectionAdsAlternate () {
 		Start ("tap Play", "tap Bus 1");
 		Assert.True (Logged ("banner shown") && Count ("ad: AdMob interstitial") == 1);
 		Run ("tap Back", "tap Bus 1");
@@ -83,7 +83,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J5_OnlyUnlockedLevelsOpen () {
+	public void OnlyUnlockedLevelsOpen () {
 		Start ();
 		PlayerPrefs.SetInt ("LockLevels", 1);
 		Run ("tap Play", "tap Bus 1", "tap Level 3");
@@ -100,7 +100,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J5_UnlockedLevelsCappedAtTen () {
+	public void UnlockedLevelsCappedAtTen () {
 		Start ();
 		PlayerPrefs.SetInt ("LockLevels", 15);
 		Run ("tap Play", "tap Bus 1");
@@ -108,13 +108,13 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J6_ChosenBusShown () {
+	public void ChosenBusShown () {
 		Level (3);
 		Assert.True (Shown ("Bus5") && !Shown ("Bus2") && !Shown ("Bus3") && !Shown ("Bus6"));
 	}
 
 	[Fact]
-	public void J7_HudStartAndOk () {
+	public void HudStartAndOk () {
 		Start ("tap Play", "tap Bus 1", "tap Level 1");
 		Assert.True (Shown ("ObjectiveDia") && !Shown ("InputPanelDia") && !Shown ("PauseDia") && !Shown ("LevelFailDia") && !Shown ("LevelSuccessDia"));
 		Assert.True (!Get<Light> ("FrontLight1").enabled && Time.timeScale == 1);
@@ -123,7 +123,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J8_CountdownFailsTheLevel () {
+	public void CountdownFailsTheLevel () {
 		Level ();
 		Run ("wait 3");
 		Assert.Equal ("116", Text ("time"));
@@ -134,7 +134,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J9_PauseStopsTime () {
+	public void PauseStopsTime () {
 		Level ();
 		Run ("tap Pause", "wait 2");
 		Assert.True (Shown ("PauseDia") && Text ("time") == "119");
@@ -143,7 +143,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J10_RestartAlternatesAdsAndMenuLeaves () {
+	public void RestartAlternatesAdsAndMenuLeaves () {
 		Level ();
 		Run ("wait 121", "tap Restart");
 		Assert.True (Count ("ad: Unity Ads video") == 1 && Pref ("LevelFaa") == 1 && !Shown ("LevelFailDia"));
@@ -154,14 +154,14 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J11_CaptureNumbersScreenshots () {
+	public void CaptureNumbersScreenshots () {
 		Level ();
 		Run ("tap Capture", "tap Capture");
 		Assert.True (File.Exists ("Screen 0.png") && File.Exists ("Screen 1.png") && Pref ("CaptureScreen") == 2);
 	}
 
 	[Fact]
-	public void J12_FrontLightsCycle () {
+	public void FrontLightsCycle () {
 		Level ();
 		var light = Get<Light> ("FrontLight1");
 		Run ("tap Lights");
@@ -175,7 +175,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J13_Indicators () {
+	public void Indicators () {
 		Level ();
 		Run ("tap Left");
 		Assert.True (Shown ("LeftLight") && !Shown ("RightLight"));
@@ -188,7 +188,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J14_Fines () {
+	public void Fines () {
 		Level ();
 		Run ("drive 30", "wait 1", "drive 0");
 		Assert.True (Shown ("ChallanObj") && Text ("ChallanText") == "- 20 $");
@@ -199,7 +199,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J14_NoFineForAnUntaggedObject () {
+	public void NoFineForAnUntaggedObject () {
 		Level ();
 		Find ("Obstacle").tag = "Untagged";
 		Run ("drive 30", "wait 1");
@@ -207,7 +207,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J15_HornPlaysAgainOnlyAfterTheClip () {
+	public void HornPlaysAgainOnlyAfterTheClip () {
 		Level ();
 		Run ("drag 1200 100 1200 100 2.5");
 		Assert.Equal (3, Count ("sound: horn"));
@@ -216,7 +216,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J16_DragTurnsTheCameraOnlyFromItsArea () {
+	public void DragTurnsTheCameraOnlyFromItsArea () {
 		Level ();
 		Vector3 before = Facing ("Main Camera");
 		Run ("drag 100 100 300 100 1");
@@ -226,7 +226,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J17_WalkInPassengersBoardWhileTheBusIsHeld () {
+	public void WalkInPassengersBoardWhileTheBusIsHeld () {
 		ServeFirstStop ();
 		var bus = Get<Rigidbody> ("Bus");
 		float z = Z ("Bus");
@@ -243,7 +243,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J17_J18_PassengersTouchingSomethingElseStayOut () {
+	public void PassengersTouchingSomethingElseStayOut () {
 		Level ();
 		foreach (var name in new [] { "Walker 1a", "Seated 1a" }) {
 			Find ("Obstacle").transform.position = Find (name).transform.position;
@@ -255,7 +255,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J18_SeatedPassengersRideInTheBus () {
+	public void SeatedPassengersRideInTheBus () {
 		ServeFirstStop ();
 		Run ("drive 30", "wait 4");
 		Assert.True (Find ("Seated 1a").transform.parent == Find ("Bus").transform && Find ("Stop 1 Seats").transform.childCount == 2 && Pref ("parkingSlot") == 1);
@@ -265,7 +265,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J19_PickupsTurnThePointerThenEnd () {
+	public void PickupsTurnThePointerThenEnd () {
 		ServeFirstStop ();
 		var manager = Get<ParkingManager> ("ParkingManager");
 		Assert.True (manager.HowManyPickUpsCounter == 1 && Faces ("Pointer", "Stop 2"));
@@ -276,21 +276,21 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J19_StopServedOnceHoweverLongTheBusStands () {
+	public void StopServedOnceHoweverLongTheBusStands () {
 		ServeFirstStop ();
 		Run ("wait 5");
 		Assert.Equal (1, Get<ParkingManager> ("ParkingManager").HowManyPickUpsCounter);
 	}
 
 	[Fact]
-	public void J19_NothingServedWithoutStopping () {
+	public void NothingServedWithoutStopping () {
 		Level ();
 		DriveTo (120);
 		Assert.True (Get<ParkingManager> ("ParkingManager").HowManyPickUpsCounter == 0 && !Shown ("LevelSuccessDia") && Pref ("LockLevels") == 0);
 	}
 
 	[Fact]
-	public void J20_EndParkingWinsTheLevel () {
+	public void EndParkingWinsTheLevel () {
 		ServeFirstStop ();
 		int ads = Count ("ad: AdMob interstitial");
 		Run ("drive 30", "wait 4");
@@ -304,7 +304,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J21_TrafficWalksForwardAndBack () {
+	public void TrafficWalksForwardAndBack () {
 		Level ();
 		Assert.Equal (2, Get<Animator> ("Traffic Car").floats ["speed"]);
 		Run ("wait 7");
@@ -316,7 +316,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J22_LeavingPassengerWalksAndGoes () {
+	public void LeavingPassengerWalksAndGoes () {
 		Level ();
 		Run ("wait 2.9");
 		Assert.True (Find ("Leaving Passenger").transform.position.x < -6.5f);
@@ -325,7 +325,7 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J23_LightBlinks () {
+	public void LightBlinks () {
 		Level ();
 		var light = Get<Light> ("Blink Light");
 		Run ("wait 0.15");
